@@ -1,0 +1,152 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Boss that paces between MinXposition and MaxXposition, pausing at each end before running back.
+/// </summary>
+public class Bear : MonoBehaviour
+{
+    public Animator anim;
+    public float ChargeDuration;
+    public float MinXposition;
+    public float MaxXposition;
+    public float TimeBetweenAttack;
+    public bool died;
+    public int Health = 20;
+    public int rnd;
+
+    public GameObject Plane;
+    public GameObject Plane2;
+    public GameObject Player;
+    public float runSpeed;
+    public SpriteRenderer SR;
+    public GameObject StartComic;
+    private bool once = true;
+
+    public Rigidbody2D rb;
+    private bool dash;
+    public AudioSource Music;
+    public AudioSource Die;
+    public float waitTime = 3;
+    private bool wait;
+    private bool CkOnce = true;
+    private bool Left = true;
+
+    // Update is called once per frame
+    private void Update()
+    {
+        // The once flag starts the Attack loop the first frame the bear is rendered by any camera.
+        // The Attack loop itself sets once back to true at the left edge, so this can start a
+        // second loop on a later visible frame.
+        if (GetComponent<Renderer>().isVisible && once)
+        {
+            once = false;
+            StartCoroutine(Attack());
+        }
+    }
+
+    private IEnumerator Attack()
+    {
+        while (true)
+        {
+            if (!wait)
+            {
+                if (Left)
+                {
+                    if (transform.position.x <= MinXposition)
+                    {
+                        // Re-arms once, which both the Update start check and the death check in
+                        // OnParticleCollision read.
+                        once = true;
+                        Left = false;
+                        wait = true;
+                        // Faces right for the run back to MaxXposition.
+                        SR.flipX = true;
+                        rb.velocity = Vector2.zero;
+                        anim.Play("TeddyIdle", -1, 0);
+                    }
+                    else
+                    {
+                        var newvel = new Vector2(-runSpeed, rb.velocity.y);
+                        rb.velocity = newvel;
+                    }
+                }
+                else
+                {
+                    if (transform.position.x >= MaxXposition)
+                    {
+                        Left = true;
+                        wait = true;
+                        SR.flipX = false;
+                        rb.velocity = Vector2.zero;
+                        anim.Play("TeddyIdle", -1, 0);
+                    }
+                    else
+                    {
+                        var newvel = new Vector2(runSpeed, rb.velocity.y);
+                        rb.velocity = newvel;
+                    }
+                }
+            }
+            else
+            {
+                // The plane summon animation plays only on a pause that happens while Health is
+                // exactly 13. Damage that skips past 13 between pauses never triggers it, and
+                // CkOnce keeps it to one time.
+                if (Health == 13 && CkOnce)
+                {
+                    CkOnce = false;
+                    anim.Play("TeddySummonPlane", -1, 0);
+                }
+
+                // The pause counts down by frame time because the loop yields one frame at a time.
+                // With waitTime 3 the bear stands about three seconds.
+                waitTime -= Time.deltaTime;
+                if (waitTime <= 0f)
+                {
+                    // Reset to a fixed 3, not to the inspector value, so only the first pause uses
+                    // a custom waitTime.
+                    waitTime = 3;
+                    wait = false;
+                    anim.Play("TeddyRun", -1, 0);
+                }
+            }
+
+            yield return null;
+        }
+    }
+
+    /// <summary>
+    /// Named Destroy and public, so other components or animation events can call it. It shows the
+    /// end-of-fight comic before removing the boss.
+    /// </summary>
+    public void Destroy()
+    {
+        StartComic.SetActive(true);
+        Destroy(gameObject);
+    }
+
+    public void Summon()
+    {
+        Plane.SetActive(true);
+        Plane2.SetActive(true);
+    }
+
+    public void OnParticleCollision(GameObject other)
+    {
+        if (other.tag == "Ink")
+        {
+            Health--;
+            // The once check keeps a second death from playing the death sound and animation
+            // again.
+            if (Health <= 0 && once)
+            {
+                once = false;
+                died = true;
+                Die.Play();
+                anim.Play("TeddyDeath", -1, 0);
+            }
+        }
+    }
+}
