@@ -23,6 +23,7 @@ public class Bear : MonoBehaviour
     public SpriteRenderer SR;
     public GameObject StartComic;
     private bool once = true;
+    private bool attackStarted;
 
     public Rigidbody2D rb;
     private bool dash;
@@ -36,12 +37,11 @@ public class Bear : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        // The once flag starts the Attack loop the first frame the bear is rendered by any camera.
-        // The Attack loop itself sets once back to true at the left edge, so this can start a
-        // second loop on a later visible frame.
-        if (GetComponent<Renderer>().isVisible && once)
+        // attackStarted starts one Attack loop, the first frame the bear is rendered by any camera;
+        // once only guards the death.
+        if (GetComponent<Renderer>().isVisible && !attackStarted)
         {
-            once = false;
+            attackStarted = true;
             StartCoroutine(Attack());
         }
     }
@@ -56,9 +56,6 @@ public class Bear : MonoBehaviour
                 {
                     if (transform.position.x <= MinXposition)
                     {
-                        // Re-arms once, which both the Update start check and the death check in
-                        // OnParticleCollision read.
-                        once = true;
                         Left = false;
                         wait = true;
                         // Faces right for the run back to MaxXposition.
@@ -138,8 +135,8 @@ public class Bear : MonoBehaviour
         if (other.tag == "Ink")
         {
             Health--;
-            // The once check keeps a second death from playing the death sound and animation
-            // again.
+            // once guards only the death, so the hit that takes Health to 0 plays the death sound
+            // and animation, and later hits do not.
             if (Health <= 0 && once)
             {
                 once = false;
