@@ -48,7 +48,7 @@ public class Bear : MonoBehaviour
 
     private IEnumerator Attack()
     {
-        while (true)
+        while (!died)
         {
             if (!wait)
             {

@@ -35,7 +35,7 @@ public class Bella : MonoBehaviour
         if (other.tag == "Ink")
         {
             Health--;
-            if (Health <= 0)
+            if (Health <= 0 && !died)
             {
                 died = true;
                 Die.Play();

@@ -29,7 +29,7 @@ public class CookieBoss : MonoBehaviour
 
     private IEnumerator Attack()
     {
-        while (true)
+        while (!died)
         {
             if (GetComponent<Renderer>().isVisible)
             {
@@ -57,8 +57,6 @@ public class CookieBoss : MonoBehaviour
 
                 TimeBetweenAttack = Random.Range(MinTimeBetweenAttacks, MaxTimeBetweenAttacks);
 
-                // The boss keeps attacking after died is set, because this loop only stops when
-                // the object is destroyed.
                 yield return new WaitForSeconds(TimeBetweenAttack);
             }
 

@@ -50,7 +50,7 @@ public class CookieShooter : MonoBehaviour
         if (other.tag == "Ink")
         {
             Health--;
-            if (Health <= 0)
+            if (Health <= 0 && !died)
             {
                 died = true;
                 Die.Play();

@@ -39,7 +39,7 @@ public class Cotton : MonoBehaviour
 
     private IEnumerator Attack()
     {
-        while (true)
+        while (!died)
         {
             if (!wait)
             {

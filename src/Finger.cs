@@ -94,7 +94,7 @@ public class Finger : MonoBehaviour
         if (other.tag == "Ink")
         {
             Health--;
-            if (Health <= 0)
+            if (Health <= 0 && !died)
             {
                 died = true;
                 Die.Play();

@@ -70,7 +70,7 @@ public class FootSoldier : MonoBehaviour
         {
             // Health is a float, so with 2 it dies on the second ink hit.
             Health--;
-            if (Health <= 0)
+            if (Health <= 0 && !died)
             {
                 died = true;
                 Die.Play();

@@ -24,7 +24,7 @@ public class Mom : MonoBehaviour
 
     IEnumerator Attack()
     {
-        while (true)
+        while (!died)
         {
             // Throws only while on screen, yet the timer still runs when hidden.
             if (GetComponent<Renderer>().isVisible)

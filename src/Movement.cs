@@ -12,6 +12,15 @@ public class Movement : MonoBehaviour
     public bool IsTouchingGround;
     public AudioSource JumpSF;
     public Animator anim;
+    private bool jumpPressed;
+
+    private void Update()
+    {
+        // A key-down lasts one rendered frame, which may hold no physics step, so it is kept here
+        // for the next FixedUpdate.
+        if (Input.GetKeyDown(KeyCode.W))
+            jumpPressed = true;
+    }
 
     private void FixedUpdate()
     {
@@ -35,8 +44,7 @@ public class Movement : MonoBehaviour
             anim.SetBool("IsWalking", false);
         }
 
-        // GetKeyDown in FixedUpdate can miss presses made between physics steps.
-        if (Input.GetKeyDown(KeyCode.W))
+        if (jumpPressed)
             if (IsTouchingGround)
             {
                 JumpSF.Play();
@@ -46,6 +54,7 @@ public class Movement : MonoBehaviour
                 IsTouchingGround = false;
                 rb.AddForce(Vector2.up * JumpForce);
             }
+        jumpPressed = false;
     }
 
     private void OnCollisionEnter2D(Collision2D collision)

@@ -74,7 +74,7 @@ public class PlayerHealthManagement : MonoBehaviour
 
     private void OnParticleCollision(GameObject other)
     {
-        if (other.tag == "Enemy" && once)
+        if (other.tag == "Enemy" && once && hearts >= 0)
         {
             Hurt.Play();
             once = false;

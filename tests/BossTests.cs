@@ -10,9 +10,11 @@ public class BossTests : Play
     private void KillOnce(string boss, string death)
     {
         Ink(boss, 25);
+        var dying = Log.Count;
         Assert.Equal(1, Count($"{boss}: Animator Play {death}"));
         Assert.Equal(1, Count($"{boss}Die: AudioSource Play"));
         Do("wait 1.1");
+        Assert.DoesNotContain(Log.Skip(dying), l => l.Contains($" {boss}: Animator Play"));
         Assert.True(Logged($"{boss}StartComic: SetActive True") && Find(boss) == null);
     }
 

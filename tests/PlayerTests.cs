@@ -14,14 +14,14 @@ public class PlayerTests : Play
         Assert.True(Logged("Player: Animator SetBool IsWalking True"));
         Do("hold A", "wait 0.5");
         Assert.True(body.velocity.x < 0 && Get<SpriteRenderer>("Player").flipX);
-        Do("release A", "release D", "wait 0.1", "press W");
+        Do("release A", "release D", "wait 0.1", "press W", "wait 0.02");
         Assert.True(Logged("Player: Animator SetBool IsWalking False") && Logged("Player: Animator SetBool IsJumping True"));
         var rise = body.velocity.y;
-        Do("press W");
+        Do("press W", "wait 0.02");
         Assert.True(rise > 0 && body.velocity.y == rise && Count("JumpSound: AudioSource Play") == 1);
         Do("touch Player Ground");
         Assert.True(Logged("Player: Animator SetBool IsJumping False"));
-        Do("press W");
+        Do("press W", "wait 0.02");
         Assert.True(body.velocity.y > rise && Count("JumpSound: AudioSource Play") == 2);
     }
 
