@@ -31,7 +31,7 @@ public class Bear : MonoBehaviour
     public AudioSource Die;
     public float waitTime = 3;
     private bool wait;
-    private bool CkOnce = true;
+    private bool summonOnce = true;
     private bool Left = true;
 
     // Update is called once per frame
@@ -90,10 +90,10 @@ public class Bear : MonoBehaviour
             {
                 // The plane summon animation plays only on a pause that happens while Health is
                 // exactly 13. Damage that skips past 13 between pauses never triggers it, and
-                // CkOnce keeps it to one time.
-                if (Health == 13 && CkOnce)
+                // summonOnce keeps it to one time.
+                if (Health == 13 && summonOnce)
                 {
-                    CkOnce = false;
+                    summonOnce = false;
                     anim.Play("TeddySummonPlane", -1, 0);
                 }
 

@@ -54,15 +54,15 @@ public class Bella : MonoBehaviour
                 GetComponent<Animator>().Play("BalerineAttack", -1, 0);
                 // Returns to the idle animation one second after the throw.
                 Invoke("Idle", 1f);
-                var rnd = Random.Range(MinInterval, MaxInterval);
-                // Random.Range with ints excludes the upper bound, so rand is -1, 0 or 1. With
-                // ForceAdded 5 the impulse is 4, 5 or 6.
-                var rand = Random.Range(-1, 2);
+                var interval = Random.Range(MinInterval, MaxInterval);
+                // Random.Range with ints excludes the upper bound, so extraForce is -1, 0 or 1.
+                // With ForceAdded 5 the impulse is 4, 5 or 6.
+                var extraForce = Random.Range(-1, 2);
                 // Spawns one unit to the left so the bomb does not start inside the thrower.
-                var dummy = Instantiate(Bomb, transform.position - Vector3.right, Quaternion.identity);
-                dummy.GetComponent<Rigidbody2D>().AddForce(Vector2.left * (ForceAdded + rand), ForceMode2D.Impulse);
+                var bomb = Instantiate(Bomb, transform.position - Vector3.right, Quaternion.identity);
+                bomb.GetComponent<Rigidbody2D>().AddForce(Vector2.left * (ForceAdded + extraForce), ForceMode2D.Impulse);
 
-                yield return new WaitForSeconds(rnd);
+                yield return new WaitForSeconds(interval);
             }
 
             // Polls each frame while off screen, so throwing resumes as soon as the enemy becomes

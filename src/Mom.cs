@@ -33,10 +33,10 @@ public class Mom : MonoBehaviour
                 // Range with ints excludes the max, so rnd is -1, 0 or 1, varying throw force by
                 // one.
                 int rnd = UnityEngine.Random.Range(-1, 2);
-                GameObject water = Instantiate(Heart, transform.position - Vector3.right, Quaternion.identity);
+                GameObject heart = Instantiate(Heart, transform.position - Vector3.right, Quaternion.identity);
                 // Negative x throws left; with ForceAdded 5 the impulse is 4 to 6 left, 3 up.
                 Vector2 force = new Vector2(-1 * (ForceAdded + rnd), 3);
-                Rigidbody2D rb = water.GetComponent<Rigidbody2D>();
+                Rigidbody2D rb = heart.GetComponent<Rigidbody2D>();
                 rb.AddForce(force, ForceMode2D.Impulse);
             }
             TimeBetweenAttack = UnityEngine.Random.Range(MinTimeBetweenAttacks, MaxTimeBetweenAttacks);

@@ -31,7 +31,7 @@ public class RoomChanger : MonoBehaviour
     public float SaveSongTimer;
     public float LoadSongTimer;
     public GameObject StartComic;
-    private bool c;
+    private bool allBossesDead;
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
@@ -41,7 +41,7 @@ public class RoomChanger : MonoBehaviour
             // instead of CookieMusic.
             if (CB != null && B != null && C != null && CB.died && B.died && C.died && StartComic != null)
             {
-                c = true;
+                allBossesDead = true;
                 StartComic.SetActive(true);
             }
 
@@ -61,7 +61,7 @@ public class RoomChanger : MonoBehaviour
         {
             if (HomeMusic != null)
             {
-                if (c)
+                if (allBossesDead)
                 {
                     // The volume drops by 0.05 per frame. AudioSource clamps volume to 0–1, so
                     // from 1 it reaches 0 after about 20 frames.
