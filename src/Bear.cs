@@ -65,8 +65,7 @@ public class Bear : MonoBehaviour
                     }
                     else
                     {
-                        var newvel = new Vector2(-runSpeed, rb.velocity.y);
-                        rb.velocity = newvel;
+                        rb.velocity = new Vector2(-runSpeed, rb.velocity.y);
                     }
                 }
                 else
@@ -81,8 +80,7 @@ public class Bear : MonoBehaviour
                     }
                     else
                     {
-                        var newvel = new Vector2(runSpeed, rb.velocity.y);
-                        rb.velocity = newvel;
+                        rb.velocity = new Vector2(runSpeed, rb.velocity.y);
                     }
                 }
             }

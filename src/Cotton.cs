@@ -68,8 +68,7 @@ public class Cotton : MonoBehaviour
                     }
                     else
                     {
-                        var newvel = new Vector2(-runSpeed, rb.velocity.y);
-                        rb.velocity = newvel;
+                        rb.velocity = new Vector2(-runSpeed, rb.velocity.y);
                     }
                 }
                 else
@@ -93,8 +92,7 @@ public class Cotton : MonoBehaviour
                     }
                     else
                     {
-                        var newvel = new Vector2(runSpeed, rb.velocity.y);
-                        rb.velocity = newvel;
+                        rb.velocity = new Vector2(runSpeed, rb.velocity.y);
                     }
                 }
             }

@@ -52,13 +52,11 @@ public class Finger : MonoBehaviour
                     SR.flipX = false;
                     if (Player.transform.position.y > transform.position.y)
                     {
-                        var newPos = new Vector2(-Speed, Speed);
-                        rb.velocity = newPos;
+                        rb.velocity = new Vector2(-Speed, Speed);
                     }
                     else
                     {
-                        var newPos = new Vector2(-Speed, -Speed);
-                        rb.velocity = newPos;
+                        rb.velocity = new Vector2(-Speed, -Speed);
                     }
                 }
                 else if (Player.transform.position.x > transform.position.x)
@@ -66,13 +64,11 @@ public class Finger : MonoBehaviour
                     SR.flipX = true;
                     if (Player.transform.position.y > transform.position.y)
                     {
-                        var newPos = new Vector2(Speed, Speed);
-                        rb.velocity = newPos;
+                        rb.velocity = new Vector2(Speed, Speed);
                     }
                     else
                     {
-                        var newPos = new Vector2(Speed, -Speed);
-                        rb.velocity = newPos;
+                        rb.velocity = new Vector2(Speed, -Speed);
                     }
                 }
 

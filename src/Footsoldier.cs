@@ -38,18 +38,16 @@ public class FootSoldier : MonoBehaviour
                 if (Player.transform.position.x < transform.position.x)
                 {
                     SR.flipX = false;
-                    var change = new Vector2(-MovementSpeed, rb.velocity.y);
                     // Starts the footstep sound only if it is not already playing, so it is not
                     // restarted every step.
                     if (!Moveing.isPlaying) Moveing.Play();
-                    rb.velocity = change;
+                    rb.velocity = new Vector2(-MovementSpeed, rb.velocity.y);
                 }
                 else
                 {
                     SR.flipX = true;
-                    var change = new Vector2(MovementSpeed, rb.velocity.y);
                     if (!Moveing.isPlaying) Moveing.Play();
-                    rb.velocity = change;
+                    rb.velocity = new Vector2(MovementSpeed, rb.velocity.y);
                 }
             }
             else

@@ -29,15 +29,13 @@ public class Movement : MonoBehaviour
         {
             anim.SetBool("IsWalking", true);
             SR.flipX = true;
-            var Vel = new Vector2(-MovementSpeed, rb.velocity.y);
-            rb.velocity = Vel;
+            rb.velocity = new Vector2(-MovementSpeed, rb.velocity.y);
         }
         else if (Input.GetKey(KeyCode.D))
         {
             anim.SetBool("IsWalking", true);
             SR.flipX = false;
-            var Vel = new Vector2(MovementSpeed, rb.velocity.y);
-            rb.velocity = Vel;
+            rb.velocity = new Vector2(MovementSpeed, rb.velocity.y);
         }
         else if (IsTouchingGround)
         {

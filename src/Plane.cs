@@ -36,8 +36,7 @@ public class Plane : MonoBehaviour
             else
             {
                 SR.flipX = false;
-                var newvel = new Vector2(-MovementSpeed, rb.velocity.y);
-                rb.velocity = newvel;
+                rb.velocity = new Vector2(-MovementSpeed, rb.velocity.y);
             }
         }
         else
@@ -49,8 +48,7 @@ public class Plane : MonoBehaviour
             else
             {
                 SR.flipX = true;
-                var newvel = new Vector2(MovementSpeed, rb.velocity.y);
-                rb.velocity = newvel;
+                rb.velocity = new Vector2(MovementSpeed, rb.velocity.y);
             }
         }
     }

@@ -117,11 +117,9 @@ public class RoomChanger : MonoBehaviour
             if (SF.RoomSwitched)
             {
                 SF.RoomSwitched = false;
-                var newTran = new Vector3(PlayerXposition, PlayerYposition, 0);
-                Player.transform.position = newTran;
+                Player.transform.position = new Vector3(PlayerXposition, PlayerYposition, 0);
                 // The camera z of -10 keeps the 2D scene in front of the camera.
-                var newCam = new Vector3(CameraXposition, CameraYposition, -10);
-                Camera.main.transform.position = newCam;
+                Camera.main.transform.position = new Vector3(CameraXposition, CameraYposition, -10);
                 M.enabled = true;
                 once = true;
                 alreadyChanging = false;
