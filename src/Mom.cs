@@ -36,8 +36,7 @@ public class Mom : MonoBehaviour
                 GameObject heart = Instantiate(Heart, transform.position - Vector3.right, Quaternion.identity);
                 // Negative x throws left; with ForceAdded 5 the impulse is 4 to 6 left, 3 up.
                 Vector2 force = new Vector2(-1 * (ForceAdded + rnd), 3);
-                Rigidbody2D rb = heart.GetComponent<Rigidbody2D>();
-                rb.AddForce(force, ForceMode2D.Impulse);
+                heart.GetComponent<Rigidbody2D>().AddForce(force, ForceMode2D.Impulse);
             }
             TimeBetweenAttack = UnityEngine.Random.Range(MinTimeBetweenAttacks, MaxTimeBetweenAttacks);
             yield return new WaitForSeconds(TimeBetweenAttack);
